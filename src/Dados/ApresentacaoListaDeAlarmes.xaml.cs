@@ -1,0 +1,33 @@
+using Avalonia.Controls;
+using Avalonia.Markup.Xaml;
+using System.Diagnostics.CodeAnalysis;
+using Solribex.Apresentacao.Avalonia;
+using Solribex.Apresentacao.Avalonia.Headers;
+using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
+using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados;
+
+namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados;
+
+public partial class ApresentacaoListaDeAlarmes : Preview.UserControl<ModeloApresentacaoListaDeAlarmes, IdentidadeTipoControladorNavegacao>
+{
+    /// <summary>
+    /// Null when no name scope exists or no element carries this name.
+    /// </summary>
+    internal VHeader BarraStatus;
+    internal ItemsControl ListaSecoe;
+
+    /// <summary>
+    /// Loads the XAML before the fields are looked up, since the named controls exist only once the
+    /// markup has been loaded into this control.
+    /// </summary>
+    public ApresentacaoListaDeAlarmes() => InitializeComponent(loadXaml: true);
+    [ExcludeFromCodeCoverage]
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+            AvaloniaXamlLoader.Load(this);
+        var nameScope = this.FindNameScope();
+        BarraStatus = nameScope?.Find<VHeader>("BarraStatus");
+        ListaSecoe = nameScope?.Find<ItemsControl>("ListaSecoe");
+    }
+}
