@@ -12,7 +12,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Solribex.Presentation.View;
 using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Controladores.Controles;
-using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Utils;
 using Solribex.Apresentacao.Graficos.Avalonia.Utils;
 using Solribex.Mathematics.Model.Dimensions.Length;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Ferramentas.Extensions;
@@ -500,8 +499,8 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["None"]]);
 
             BotoesShownMenuDireita.Add(controlBandeira.ExibirImagemBandeira
-                ? botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]
-                : botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]);
+                ? botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]
+                : botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]);
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["VoltarMenuPrincipal"]]);
 
             // The show and hide buttons are enabled once a flag exists.

@@ -8,8 +8,6 @@ using Avalonia.Media.Immutable;
 using Solribex;
 using Solribex.Apresentacao;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Framework.Infraestrutura.DominioApresentacao.DataBindingCustomizado;
-using Solribex.Framework.Infraestrutura.DominioApresentacao.DataBindingCustomizado.MitigacaoGarbageCollector;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Converters;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados;
@@ -137,5 +135,37 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
 
             return moldura;
             }
+
+        /// <summary>
+        /// The page icons are the maker's art; each is a blank placeholder geometry.
+        /// </summary>
+        private static Geometry CriarIconePrimeiraPagina() => new StreamGeometry();
+
+        private static Geometry CriarIconePaginaAnterior() => new StreamGeometry();
+
+        private static Geometry CriarIconeProximaPagina() => new StreamGeometry();
+
+        private static Geometry CriarIconeUltimaPagina() => new StreamGeometry();
+
+        private static AllFieldsValidConverter CriarConversorCamposValidos() => new AllFieldsValidConverter();
+
+        /// <summary>
+        /// Shows one origin of the origin filter, the item itself as text.
+        /// </summary>
+        private static Control CriarItemFiltro()
+            {
+            var texto = new TextBlock
+                {
+                FontSize = 26,
+                VerticalAlignment = VerticalAlignment.Center
+                };
+            texto.Bind(TextBlock.TextProperty, new Binding());
+            return texto;
+            }
+
+        /// <summary>
+        /// The alarm rows stack from the top, one 82-high row under the other.
+        /// </summary>
+        private static Panel CriarPainelItens() => new StackPanel { Orientation = Orientation.Vertical };
         }
     }

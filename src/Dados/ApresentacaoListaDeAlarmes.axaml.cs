@@ -1,6 +1,5 @@
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados;
 
-using System;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Controls.Primitives;
@@ -13,17 +12,13 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using Avalonia.Styling;
-using MapaTransferenciaModel.Dominio.Mensagens.ListaDeAlarmes;
 using ModeloApresentacao.Dados;
-using ModeloApresentacao.Protocolo;
 using Solribex.Apresentacao.Avalonia;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.Headers;
 using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Maquina.Cadastro.ModeloAplicacao.Alarmes;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
-using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Alarmes.Dados;
 using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Assets;
 using Solribex.Mathematics.Model;
 

@@ -8,7 +8,7 @@ using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados;
 
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados;
 
-public partial class ApresentacaoListaDeAlarmes : Preview.UserControl<ModeloApresentacaoListaDeAlarmes, IdentidadeTipoControladorNavegacao>
+public partial class ApresentacaoListaDeAlarmes : global::Solribex.Apresentacao.Avalonia.Preview.UserControl<ModeloApresentacaoListaDeAlarmes, IdentidadeTipoControladorNavegacao, Void>
 {
     /// <summary>
     /// Null when no name scope exists or no element carries this name.
@@ -16,11 +16,6 @@ public partial class ApresentacaoListaDeAlarmes : Preview.UserControl<ModeloApre
     internal VHeader BarraStatus;
     internal ItemsControl ListaSecoe;
 
-    /// <summary>
-    /// Loads the XAML before the fields are looked up, since the named controls exist only once the
-    /// markup has been loaded into this control.
-    /// </summary>
-    public ApresentacaoListaDeAlarmes() => InitializeComponent(loadXaml: true);
     [ExcludeFromCodeCoverage]
     public void InitializeComponent(bool loadXaml = true)
     {

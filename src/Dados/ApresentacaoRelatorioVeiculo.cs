@@ -2,18 +2,9 @@ using Avalonia.Controls;
 using Avalonia.Input;
 using Avalonia.Markup.Xaml;
 using System;
-using Solribex.Apresentacao.Avalonia.Maps3DLight.Camera;
-using Solribex.Apresentacao.Mapa3DLight.Avalonia.Controles;
-using Solribex.Framework.Dependency.Interfaces;
-using Solribex.Framework.Infraestrutura.Eventos;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados;
-using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.TabelaControlador;
-using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.TabelaUsuario;
-using Solribex.Maquina.Controladores.ControladorVeiculo.Apresentacao.Graficos;
-using Solribex.Framework.Apresentacao;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Maquina.Controladores.AplicativoVeiculo.Mensagens;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.Headers;
 

@@ -5,7 +5,7 @@ using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavega
 
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados.MapaTrabalho;
 
-public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorNavegacao>
+public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorNavegacao, Void>
 {
     /// <summary>
     /// Base UserControl is generic over the view model and controller type identity; this

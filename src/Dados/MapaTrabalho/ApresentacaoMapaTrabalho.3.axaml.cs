@@ -5,15 +5,10 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using System;
-using Solribex.Infraestrutura.Apresentacao.Globalization;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Converters;
-using Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados.MapaTrabalho.Listagens;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados.MapaTrabalho;
-using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados.MapaTrabalho.Interfaces;
-using Solribex.Maquina.Controladores.ControladorVeiculo.Apresentacao;
-using Solribex.Maquina.Controladores.ControladorVeiculo.Apresentacao.Converters;
-using SolribexUnits.Localization;
+using Solribex.Apresentacao.Avalonia.Converters;
 
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados.MapaTrabalho
 {
@@ -25,13 +20,6 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados.Ma
                 Void
             >
     {
-        public ApresentacaoMapaTrabalho()
-        {
-            // Loads the XAML for this class. It must run before anything reads controls or
-            // resources declared there.
-            InitializeComponent();
-        }
-
         private void InitializeComponent()
         {
             AvaloniaXamlLoader.Load(this);

@@ -10,9 +10,6 @@ using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados.MapaTrabalho;
 using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Assets;
-using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Dados;
-using Solribex.Maquina.Mensagens.MensagensAplicativo.MapaTrabalho;
-using Solribex.Mathematics.Model.Modelo.Frame;
 
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados.MapaTrabalho;
 

@@ -4,18 +4,14 @@ using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
 using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Apresentacao.Avalonia.Preview;
-using Solribex.Maquina.Cadastro.ModeloAplicacao;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados.MapaTrabalho;
-using Solribex.Maquina.Controladores.ControladorVeiculo.Apresentacao;
-using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Configuracoes;
+using Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Ferramentas.Extensions;
 
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados.MapaTrabalho;
 
 public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMapaTrabalho, IdentidadeTipoControladorNavegacao, Void>
 {
-    public ApresentacaoMapaTrabalho() { InitializeComponent(); }
-
     protected override void OnAttachedToLogicalTree(LogicalTreeAttachmentEventArgs e)
     {
         base.OnAttachedToLogicalTree(e);
