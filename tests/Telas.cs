@@ -2,6 +2,7 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless;
 using Avalonia.Input;
+using Avalonia.Layout;
 using Avalonia.Themes.Fluent;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
@@ -50,13 +51,18 @@ public static class Telas
         return (janela, tela);
     }
 
-    public static IEnumerable<T> Todos<T>(this Visual raiz) => raiz.GetVisualDescendants().OfType<T>();
+    public static IEnumerable<T> Todos<T>(this Layoutable raiz)
+    {
+        raiz.UpdateLayout();
+        return raiz.GetVisualDescendants().OfType<T>();
+    }
 
-    public static Button Botao(this Visual raiz, string texto) =>
+    public static Button Botao(this Layoutable raiz, string texto) =>
         raiz.Todos<Button>().Single(b => b.IsEffectivelyVisible && (b.Content as string ?? (b as Solribex.Apresentacao.Avalonia.Buttons.VButton)?.VText) == texto);
 
     public static void Clicar(this Window janela, Control alvo)
     {
+        janela.UpdateLayout();
         var centro = alvo.TranslatePoint(new Point(alvo.Bounds.Width / 2, alvo.Bounds.Height / 2), janela)!.Value;
         janela.MouseDown(centro, MouseButton.Left);
         janela.MouseUp(centro, MouseButton.Left);
