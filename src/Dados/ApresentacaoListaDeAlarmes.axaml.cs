@@ -20,7 +20,6 @@ using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Assets;
-using Solribex.Mathematics.Model;
 
 /// <summary>
 /// Contém os métodos para a lista de de Alarmes

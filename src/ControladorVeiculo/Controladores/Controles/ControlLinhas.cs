@@ -75,7 +75,6 @@ public partial class ControlLinhas : ObservableObject
     /// </summary>
     public void MarcarPontoB(Point posicao)
     {
-        if (tipoCriacao == TipoLinha.reta) pontosCriacao.RemoveRange(1, pontosCriacao.Count - 1);
         Acrescentar(posicao);
         var linha = new LinhaAb($"AB {++linhasCriadas} ({tipoCriacao})", [.. pontosCriacao]);
         LinhasGuardadas.Add(linha);
