@@ -43,7 +43,7 @@ return AppBuilder.Configure<Application>()
 
 static void AbrirTela(IClassicDesktopStyleApplicationLifetime desktop, Func<IVeiculo, Action, object> criarModelo, string arquivo)
 {
-    var janela = new Window { Width = 1280, Height = 800, Title = "Solribex" };
+    var janela = new Window { Width = 1280, Height = 800, Title = "Veículo" };
     var modelo = criarModelo(new VeiculoArquivo(arquivo), janela.Close);
     var servicos = new VeiculoAplicativoApresentacaoContainerRegistrations().Build();
     var tela = (Control)servicos.GetRequiredService(typeof(IApresentacao<>).MakeGenericType(modelo.GetType()));
