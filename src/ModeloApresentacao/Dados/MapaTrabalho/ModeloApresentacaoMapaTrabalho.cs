@@ -133,13 +133,10 @@ public partial class ModeloApresentacaoMapaTrabalho : ObservableObject
             return;
         }
 
+        var grupos = telemetria.Pontos
+            .Where(p => p.Sensores.ContainsKey(sensor))
+            .ToLookup(p => FaixaDoValor(SensoresLegenda, p.Sensores[sensor]), p => new Point(p.X, p.Y));
         foreach (var faixa in SensoresLegenda)
-        {
-            var pontos = telemetria.Pontos
-                .Where(p => p.Sensores.TryGetValue(sensor, out var valor) && FaixaDoValor(SensoresLegenda, valor) == faixa)
-                .Select(p => new Point(p.X, p.Y))
-                .ToList();
-            Mapa.DesenharCamada($"{faixa.Inicio:F2} {StringsVeiculo.Ate} {faixa.Fim:F2}", pontos, faixa.Cor);
-        }
+            Mapa.DesenharCamada($"{faixa.Inicio:F2} {StringsVeiculo.Ate} {faixa.Fim:F2}", grupos[faixa].ToList(), faixa.Cor);
     }
 }
