@@ -10,7 +10,9 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Tests;
 
 public class MapaTrabalhoTests
 {
-    private const string Telemetria = "{'atrasoTelemetriaMs': 300, 'telemetria': {'distanciaLinhaMetros': 12.5, 'pontos': [" +
+    // The vehicle answers long after the screen has opened, even on a loaded machine (seen taking
+    // up to 3 s), so the loading overlay is still there when the test looks at it.
+    private const string Telemetria = "{'atrasoTelemetriaMs': 10000, 'telemetria': {'distanciaLinhaMetros': 12.5, 'pontos': [" +
         "{'x': 0, 'y': 0, 'velocidadeKmH': 6, 'sensores': {'Pressao': 1, 'Vazao': 30}}," +
         "{'x': 5, 'y': 0, 'velocidadeKmH': 8, 'sensores': {'Pressao': 2, 'Vazao': 31}}," +
         "{'x': 10, 'y': 0, 'velocidadeKmH': 13, 'sensores': {'Pressao': 4, 'Vazao': 32}}]," +

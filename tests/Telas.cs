@@ -69,9 +69,12 @@ public static class Telas
         Dispatcher.UIThread.RunJobs();
     }
 
+    /// <summary>
+    /// Waits for <paramref name="condicao"/> for up to a minute, long against the vehicle's delays.
+    /// </summary>
     public static async Task Esperar(Func<bool> condicao)
     {
-        for (var i = 0; i < 250 && !condicao(); i++)
+        for (var limite = DateTime.UtcNow.AddMinutes(1); !condicao() && DateTime.UtcNow < limite;)
             await Task.Delay(20);
         Assert.True(condicao());
     }
