@@ -53,11 +53,15 @@ public class BordaduraBandeiraLinhasTests
 
         guia.Apertar("VoltarMenuPrincipal");
         guia.Apertar("BandeiraMenu");
-        guia.Apertar("MostrarBandeira");
-        Assert.Contains("Bandeira: 1 pontos, Red, oculta", guia.Mapa);
+        Assert.Equal(["MarcarBandeira", "OcultarBandeira", "VoltarMenuPrincipal"], guia.Menu);
         guia.Apertar("OcultarBandeira");
+        Assert.Contains("Bandeira: 1 pontos, Red, oculta", guia.Mapa);
+        Assert.Equal(["MarcarBandeira", "MostrarBandeira", "VoltarMenuPrincipal"], guia.Menu);
+        guia.Apertar("MostrarBandeira");
         Assert.Contains("Bandeira: 1 pontos, Red, visível", guia.Mapa);
         Assert.True(seta.IsVisible);
+        guia.Apertar("MarcarBandeira");
+        Assert.Equal(["MarcarBandeira", "OcultarBandeira", "VoltarMenuPrincipal"], guia.Menu);
     }
 
     [AvaloniaFact]

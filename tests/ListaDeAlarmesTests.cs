@@ -1,6 +1,8 @@
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Media;
+using Avalonia.VisualTree;
 using Solribex.Apresentacao.Avalonia.Buttons;
 using Solribex.Apresentacao.Avalonia.Inputs;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados;
@@ -34,6 +36,9 @@ public class ListaDeAlarmesTests
         Assert.Equal([false, false, true, true], paginacao.Select(b => b.IsEffectivelyEnabled));
         var selo = tela.Todos<TextBlock>().First(t => t.Name == "TextoPrioridade" && t.Text == "Alta");
         Assert.Equal(Color.FromUInt32(0xFFFF575D), ((ISolidColorBrush)((Border)selo.Parent!).Background!).Color);
+        var codigo = tela.Todos<Label>().First(l => l.Content is 1);
+        var linha = codigo.FindAncestorOfType<Border>()!;
+        Assert.True(codigo.TranslatePoint(new Point(codigo.Bounds.Width, 0), linha)!.Value.X <= linha.Bounds.Width);
 
         janela.Clicar(paginacao[2]);
         Assert.Equal("Alarme 6", Linhas(tela)[0]);

@@ -499,8 +499,8 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["None"]]);
 
             BotoesShownMenuDireita.Add(controlBandeira.ExibirImagemBandeira
-                ? botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]
-                : botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]);
+                ? botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]
+                : botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]);
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["VoltarMenuPrincipal"]]);
 
             // The show and hide buttons are enabled once a flag exists.
@@ -516,9 +516,9 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
         private async Task FuncaoMarcarBandeira()
         {
             var index = BotoesShownMenuDireita.IndexOf(ModeloControladorVeiculo.ControlBandeira.ExibirImagemBandeira
-                ? botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]
-                : botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]);
-            BotoesShownMenuDireita[index] = botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]];
+                ? botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]
+                : botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]);
+            BotoesShownMenuDireita[index] = botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]];
             await ModeloControladorVeiculo.MarcarBandeira().WithSync();
 
             // The first call creates the host, and OnPopupSetaBandeira caches it. Later calls
@@ -535,12 +535,12 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
             var controlBandeira = ModeloControladorVeiculo.ControlBandeira;
 
             var index = BotoesShownMenuDireita.IndexOf(ModeloControladorVeiculo.ControlBandeira.ExibirImagemBandeira
-                ? botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]
-                : botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]);
+                ? botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]
+                : botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]);
 
             BotoesShownMenuDireita[index] = controlBandeira.ExibirImagemBandeira
-                ? botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]]
-                : botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]];
+                ? botoesMenuDireita[menuDireitoIndexDictionary["MostrarBandeira"]]
+                : botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]];
             await ModeloControladorVeiculo.ShowHideBandeira().WithSync();
 
             // After the toggle, the flag popup opens when the image is now visible. A new host is

@@ -44,9 +44,8 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                     }
                 };
 
-            // The widths are 335.25 + 275.25 + 275.25 + 295.25 + 295.25 = 1476. That is wider than
-            // the 1184 row, so the last columns can be clipped. Any width change should be checked
-            // against the column headers.
+            // The widths are 335.25 + 275.25 + 205.25 + 250 + 114.25 = 1180, inside the 1184 row.
+            // Any width change should be checked against the column headers.
             var colunas = new StackPanel { Orientation = Orientation.Horizontal };
             linha.Child = colunas;
 
@@ -54,9 +53,9 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
             // misspelled or renamed property leaves the cell empty, with no compile error.
             colunas.Children.Add(CriarRotulo("Mensagem", 28, 335.25, true));
             colunas.Children.Add(CriarRotulo("DataInicio", 28, 275.25, false));
-            colunas.Children.Add(CriarRotulo("Origem", 28, 275.25, false));
+            colunas.Children.Add(CriarRotulo("Origem", 28, 205.25, false));
             colunas.Children.Add(CriarIndicadorPrioridade());
-            colunas.Children.Add(CriarRotulo("Codigo", 32, 295.25, false));
+            colunas.Children.Add(CriarRotulo("Codigo", 32, 114.25, false));
 
             return linha;
             }
@@ -83,7 +82,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
             }
 
         /// <summary>
-        /// Builds the priority badge. The outer Border reserves a fixed 295.25 column so the row
+        /// Builds the priority badge. The outer Border reserves a fixed 250 column so the row
         /// stays aligned with the other columns. The inner 230-wide pill centres inside that
         /// column, whatever the width of its text.
         /// </summary>
@@ -93,7 +92,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                 {
                 HorizontalAlignment = HorizontalAlignment.Stretch,
                 VerticalAlignment = VerticalAlignment.Stretch,
-                Width = 295.25
+                Width = 250
                 };
 
             var fundo = new Border

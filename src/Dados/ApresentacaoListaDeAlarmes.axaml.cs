@@ -177,8 +177,9 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
             {
                 CriarCabecalhoColuna(new CornerRadius(8, 0, 0, 0), 335.25, StringsVeiculo.ApresentacaoListaDeAlarmesComboBoxDataGridColuna1),
                 CriarCabecalhoColuna(new CornerRadius(0), 275.25, StringsVeiculo.ApresentacaoListaDeAlarmesComboBoxDataGridColuna2),
-                CriarCabecalhoColuna(new CornerRadius(0), 275.25, StringsVeiculo.ApresentacaoListaDeAlarmesComboBoxDataGridColuna3),
-                CriarCabecalhoColuna(new CornerRadius(0, 8, 0, 0), 295.25, StringsVeiculo.ApresentacaoListaDeAlarmesComboBoxDataGridColuna4),
+                CriarCabecalhoColuna(new CornerRadius(0), 205.25, StringsVeiculo.ApresentacaoListaDeAlarmesComboBoxDataGridColuna3),
+                CriarCabecalhoColuna(new CornerRadius(0), 250, StringsVeiculo.ApresentacaoListaDeAlarmesComboBoxDataGridColuna4),
+                CriarCabecalhoColuna(new CornerRadius(0, 8, 0, 0), 114.25, StringsVeiculo.ApresentacaoListaDeAlarmesComboBoxDataGridColuna5),
             },
         });
 

@@ -18,6 +18,7 @@ public static class StringsVeiculo
     public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna2 => "Data";
     public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna3 => "Origem";
     public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna4 => "Prioridade";
+    public static string ApresentacaoListaDeAlarmesComboBoxDataGridColuna5 => "Código";
     public static string ApresentacaoListaDeAlarmesSeletorPaginaTitulo1 => "Página";
     public static string ApresentacaoListaDeAlarmesSeletorPaginaTitulo2 => "de";
     public static string NenhumAlarmeGerado => "Nenhum alarme gerado";

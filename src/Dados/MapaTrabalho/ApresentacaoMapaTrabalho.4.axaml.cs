@@ -55,11 +55,11 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
         Grid.SetColumn(textoAte, 2);
         grid.Children.Add(textoAte);
 
-        // Unlike the other texts this one sets no Foreground, so it takes the inherited colour.
         var textoFim = new TextBlock
         {
             FontSize = 32,
             FontWeight = FontWeight.Normal,
+            Foreground = Brushes.White,
             HorizontalAlignment = HorizontalAlignment.Right,
             TextAlignment = TextAlignment.Right,
             VerticalAlignment = VerticalAlignment.Center
