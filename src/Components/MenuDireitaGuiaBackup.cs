@@ -354,7 +354,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
         /// Stop followed by Start resets the countdown. The realign panel closes five seconds after
         /// the last press, not five seconds after the first one.
         /// </summary>
-        private void RestarCloseTimer()
+        private void RestartCloseTimer()
         {
             closeRealinharTimer.Stop();
             closeRealinharTimer.Start();
@@ -365,7 +365,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
         private void FuncaoComandoAbrirRealinhar()
         {
             MenuRealinharVisible = true;
-            RestarCloseTimer();
+            RestartCloseTimer();
         }
 
         /// <summary>
@@ -426,9 +426,9 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["CurvaAbMenu"]]);
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["RetaAbMenu"]]);
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["CurvaLivreMenu"]]);
-            BotoesShownMenuDireita.Add((botoesMenuDireita[menuDireitoIndexDictionary["BordaduraMenu"]]));
+            BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["BordaduraMenu"]]);
             BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["BandeiraMenu"]]);
-            BotoesShownMenuDireita.Add((botoesMenuDireita[menuDireitoIndexDictionary["PopupGerenciarAb"]]));
+            BotoesShownMenuDireita.Add(botoesMenuDireita[menuDireitoIndexDictionary["PopupGerenciarAb"]]);
 
             if (ModeloControladorVeiculo.ControlLinhas is not null)
                 ModeloControladorVeiculo.ControlLinhas.MenuTipoLinhaSelecionado = TipoLinha.none;
@@ -521,11 +521,11 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
             BotoesShownMenuDireita[index] = botoesMenuDireita[menuDireitoIndexDictionary["OcultarBandeira"]];
             await ModeloControladorVeiculo.MarcarBandeira().WithSync();
 
-            // The first call creates the host, and OnPopupSetaBandeira caches it. Later calls
+            // The first call creates the host, and OnPopupSetaBandeiraOpened caches it. Later calls
             // reopen the cached host.
             if (popupSetaBandeira is null)
                 await DialogHost.Show(DialogType.Popup, new Models.PopupConfigParams(), "PopupSetaBandeira",
-                    OnPopupSetaBandeira).WithSync();
+                    OnPopupSetaBandeiraOpened).WithSync();
             else
                 popupSetaBandeira.OpenDialogCommand.Execute(null);
         }
@@ -551,7 +551,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
                     popupSetaBandeira.OpenDialogCommand.Execute(null);
                 else if (ModeloControladorVeiculo.ControlBandeira?.BandeiraCriada ?? false)
                     await DialogHost.Show(DialogType.Popup, new Models.PopupConfigParams(), "PopupSetaBandeira",
-                        OnPopupSetaBandeira).WithSync();
+                        OnPopupSetaBandeiraOpened).WithSync();
             }
             else
             {
@@ -886,7 +886,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
         private Task FuncaoComandoRealinharEsquerda()
         {
             // Restarting first keeps the panel open while the driver keeps nudging.
-            RestarCloseTimer();
+            RestartCloseTimer();
             // The setting is divided by 100 before it becomes metres, so 25 gives 0.25 m. A null
             // setting makes the whole division null, and the ?? falls back to 0.05 m.
             ModeloControladorVeiculo?.ControlRealinhar?.RealinharEsquerda(new Metre(
@@ -897,14 +897,14 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
 
         private Task FuncaoComandoRealinharCentro()
         {
-            RestarCloseTimer();
+            RestartCloseTimer();
             ModeloControladorVeiculo?.RealinharCentro();
             return Task.CompletedTask;
         }
 
         private Task FuncaoComandoRealinharDireita()
         {
-            RestarCloseTimer();
+            RestartCloseTimer();
             // Uses the same scaling and 0.05 m fallback as the left nudge.
             ModeloControladorVeiculo?.ControlRealinhar?.RealinharDireita(new Metre
             (
@@ -915,7 +915,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
 
         private Task FuncaoComandoRealinharZero()
         {
-            RestarCloseTimer();
+            RestartCloseTimer();
             ModeloControladorVeiculo?.ControlRealinhar?.RealinharZero();
             return Task.CompletedTask;
         }
@@ -957,7 +957,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
         /// <summary>
         /// Caches only the first host that opens, so later openings don't replace it.
         /// </summary>
-        private void OnPopupSetaBandeira(object? sender, DialogOpenedEventArgs e)
+        private void OnPopupSetaBandeiraOpened(object? sender, DialogOpenedEventArgs e)
         {
             if (sender is not DialogHost p || popupSetaBandeira is not null) return;
 

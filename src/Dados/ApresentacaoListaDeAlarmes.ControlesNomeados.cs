@@ -1,20 +1,20 @@
 using Avalonia.Controls;
 using Avalonia.Markup.Xaml;
 using System.Diagnostics.CodeAnalysis;
-using Solribex.Apresentacao.Avalonia;
+using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Apresentacao.Avalonia.Headers;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados;
 
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados;
 
-public partial class ApresentacaoListaDeAlarmes : global::Solribex.Apresentacao.Avalonia.Preview.UserControl<ModeloApresentacaoListaDeAlarmes, IdentidadeTipoControladorNavegacao, Void>
+public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacaoListaDeAlarmes, IdentidadeTipoControladorNavegacao, Void>
 {
     /// <summary>
     /// Null when no name scope exists or no element carries this name.
     /// </summary>
     internal VHeader BarraStatus;
-    internal ItemsControl ListaSecoe;
+    internal ItemsControl ListaAlarmes;
 
     [ExcludeFromCodeCoverage]
     public void InitializeComponent(bool loadXaml = true)
@@ -23,6 +23,6 @@ public partial class ApresentacaoListaDeAlarmes : global::Solribex.Apresentacao.
             AvaloniaXamlLoader.Load(this);
         var nameScope = this.FindNameScope();
         BarraStatus = nameScope?.Find<VHeader>("BarraStatus");
-        ListaSecoe = nameScope?.Find<ItemsControl>("ListaSecoe");
+        ListaAlarmes = nameScope?.Find<ItemsControl>("ListaAlarmes");
     }
 }

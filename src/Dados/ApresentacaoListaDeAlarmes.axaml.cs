@@ -22,7 +22,7 @@ using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavega
 using Solribex.Maquina.Controladores.ControladorVeiculo.ModeloApresentacao.Assets;
 
 /// <summary>
-/// Contém os métodos para a lista de de Alarmes
+/// Contém os métodos para a lista de Alarmes
 /// </summary>
 public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacaoListaDeAlarmes, IdentidadeTipoControladorNavegacao, Void>
 {
@@ -111,7 +111,7 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
         };
         conteudo.Children.Add(filtros);
 
-        var primeiroFiltro = new VComboBox
+        var filtroEstado = new VComboBox
         {
             FontSize = 26,
             HorizontalAlignment = HorizontalAlignment.Right,
@@ -132,11 +132,11 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
             VerticalAlignment = VerticalAlignment.Center,
             VerticalContentAlignment = VerticalAlignment.Stretch,
         };
-        primeiroFiltro.Bind(ItemsControl.ItemsSourceProperty, new Binding("Filtros"));
-        primeiroFiltro.Bind(SelectingItemsControl.SelectedItemProperty, new Binding("FiltroSelecionado"));
-        filtros.Children.Add(primeiroFiltro);
+        filtroEstado.Bind(ItemsControl.ItemsSourceProperty, new Binding("Filtros"));
+        filtroEstado.Bind(SelectingItemsControl.SelectedItemProperty, new Binding("FiltroSelecionado"));
+        filtros.Children.Add(filtroEstado);
 
-        var segundoFiltro = new VComboBox
+        var filtroOrigem = new VComboBox
         {
             CornerRadius = new CornerRadius(8),
             FontSize = 26,
@@ -158,9 +158,9 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
             VerticalAlignment = VerticalAlignment.Center,
             ItemTemplate = new FuncDataTemplate<object>((_, _) => CriarItemFiltro()),
         };
-        segundoFiltro.Bind(ItemsControl.ItemsSourceProperty, new Binding("TiposAlarme", BindingMode.OneWay));
-        segundoFiltro.Bind(SelectingItemsControl.SelectedItemProperty, new Binding("TipoAlarmeSelecionado", BindingMode.TwoWay));
-        filtros.Children.Add(segundoFiltro);
+        filtroOrigem.Bind(ItemsControl.ItemsSourceProperty, new Binding("TiposAlarme", BindingMode.OneWay));
+        filtroOrigem.Bind(SelectingItemsControl.SelectedItemProperty, new Binding("TipoAlarmeSelecionado", BindingMode.TwoWay));
+        filtros.Children.Add(filtroOrigem);
 
         var tabela = new StackPanel
         {
@@ -195,18 +195,18 @@ public partial class ApresentacaoListaDeAlarmes : UserControl<ModeloApresentacao
         semAlarmes.Bind(Visual.IsVisibleProperty, new Binding("NenhumAlarme"));
         tabela.Children.Add(semAlarmes);
 
-        var listaSecoes = new ItemsControl
+        var listaAlarmes = new ItemsControl
         {
-            Name = "ListaSecoe",
+            Name = "ListaAlarmes",
             Background = Pincel(0x00FFFFFF),
             HorizontalAlignment = HorizontalAlignment.Center,
             VerticalAlignment = VerticalAlignment.Bottom,
             ItemsPanel = new FuncTemplate<Panel?>(CriarPainelItens),
             ItemTemplate = new FuncDataTemplate<object>((_, _) => CriarLinhaAlarme()),
         };
-        listaSecoes.Bind(ItemsControl.ItemsSourceProperty, new Binding("AlarmesExibidos"));
-        escopoNomes.Register("ListaSecoe", listaSecoes);
-        tabela.Children.Add(listaSecoes);
+        listaAlarmes.Bind(ItemsControl.ItemsSourceProperty, new Binding("AlarmesExibidos"));
+        escopoNomes.Register("ListaAlarmes", listaAlarmes);
+        tabela.Children.Add(listaAlarmes);
 
         var rodape = new Grid
         {
