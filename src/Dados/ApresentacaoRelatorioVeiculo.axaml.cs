@@ -3,7 +3,6 @@ using Avalonia.Controls;
 using Avalonia.Controls.Presenters;
 using Avalonia.Controls.Primitives;
 using Avalonia.Data;
-using Avalonia.Data.Converters;
 using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
@@ -30,14 +29,14 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
         /// </summary>
         internal Panel PanelPrincipal;
         internal VHeader BarraStatus;
-        internal Border HorasTrabalhadasStackPanel;
-        internal Border EmTransladoStackPanel;
-        internal Border EmParadoStackPanel;
+        internal Border HorasTrabalhadasBorder;
+        internal Border EmTransladoBorder;
+        internal Border EmParadoBorder;
         /// <summary>
-        /// Despite the field's name, this is a ScrollViewer. Its vertical scroll bar appears only
-        /// when the performance rows exceed the 504-pixel height.
+        /// The vertical scroll bar appears only when the performance rows exceed the 504-pixel
+        /// height.
         /// </summary>
-        internal ScrollViewer DesempenhoTrabalhoStackPanel;
+        internal ScrollViewer DesempenhoTrabalhoScrollViewer;
         internal VButton BackButton;
 
         /// <summary>
@@ -74,8 +73,8 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
             };
             nomeTrabalho.Bind(TextBlock.TextProperty, new Binding("NomeTrabalho"));
 
-            HorasTrabalhadasStackPanel = CriarQuadroTempo(
-                "HorasTrabalhadasStackPanel",
+            HorasTrabalhadasBorder = CriarQuadroTempo(
+                "HorasTrabalhadasBorder",
                 16,
                 new TextBlock { Text = StringsVeiculo.HorasTrabalhadas },
                 "Relatorio.TempoTrabalhado",
@@ -83,8 +82,8 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                 0xFF3B5B10,
                 "PorcentagemTrabalhado");
 
-            EmTransladoStackPanel = CriarQuadroTempo(
-                "EmTransladoStackPanel",
+            EmTransladoBorder = CriarQuadroTempo(
+                "EmTransladoBorder",
                 12,
                 new TextBlock
                 {
@@ -100,8 +99,8 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                 0xFFB13F00,
                 "PorcentagemTranslado");
 
-            EmParadoStackPanel = CriarQuadroTempo(
-                "EmParadoStackPanel",
+            EmParadoBorder = CriarQuadroTempo(
+                "EmParadoBorder",
                 16,
                 new TextBlock { Text = StringsVeiculo.HorasParado },
                 "Relatorio.TempoParado",
@@ -137,9 +136,9 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                             nomeTrabalho
                         }
                     },
-                    HorasTrabalhadasStackPanel,
-                    EmTransladoStackPanel,
-                    EmParadoStackPanel
+                    HorasTrabalhadasBorder,
+                    EmTransladoBorder,
+                    EmParadoBorder
                 }
             };
 
@@ -204,14 +203,14 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                 }
             };
 
-            DesempenhoTrabalhoStackPanel = new ScrollViewer
+            DesempenhoTrabalhoScrollViewer = new ScrollViewer
             {
                 Height = 504,
                 HorizontalScrollBarVisibility = ScrollBarVisibility.Disabled,
                 Margin = new Thickness(0, 50, 0, 0),
                 VerticalScrollBarVisibility = ScrollBarVisibility.Auto,
                 Width = 679,
-                Name = "DesempenhoTrabalhoStackPanel",
+                Name = "DesempenhoTrabalhoScrollViewer",
                 Content = new StackPanel
                 {
                     Children =
@@ -242,7 +241,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                         Children =
                         {
                             cabecalhoDesempenho,
-                            DesempenhoTrabalhoStackPanel
+                            DesempenhoTrabalhoScrollViewer
                         }
                     }
                 }
@@ -279,10 +278,10 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
             var escopo = new NameScope();
             escopo.Register("PanelPrincipal", PanelPrincipal);
             escopo.Register("BarraStatus", BarraStatus);
-            escopo.Register("HorasTrabalhadasStackPanel", HorasTrabalhadasStackPanel);
-            escopo.Register("EmTransladoStackPanel", EmTransladoStackPanel);
-            escopo.Register("EmParadoStackPanel", EmParadoStackPanel);
-            escopo.Register("DesempenhoTrabalhoStackPanel", DesempenhoTrabalhoStackPanel);
+            escopo.Register("HorasTrabalhadasBorder", HorasTrabalhadasBorder);
+            escopo.Register("EmTransladoBorder", EmTransladoBorder);
+            escopo.Register("EmParadoBorder", EmParadoBorder);
+            escopo.Register("DesempenhoTrabalhoScrollViewer", DesempenhoTrabalhoScrollViewer);
             escopo.Register("BackButton", BackButton);
             NameScope.SetNameScope(this, escopo);
             escopo.Complete();
@@ -506,7 +505,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
                 // visibility follows the very figure it displays.
                 linha.Bind(Visual.IsVisibleProperty, new Binding(caminhoVisibilidade)
                 {
-                    Converter = (IValueConverter)ConvertersGuia.FloatToBoolConverter
+                    Converter = ConvertersGuia.FloatToBoolConverter
                 });
             }
 
@@ -541,7 +540,7 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
         {
             return new Binding(caminho)
             {
-                Converter = (IValueConverter)ConvertersGuia.SecondToHourToStringConverter,
+                Converter = ConvertersGuia.SecondToHourToStringConverter,
                 Mode = BindingMode.OneWay
             };
         }
