@@ -10,13 +10,12 @@ using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Converters;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados;
-using ModeloControlador = Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados.ModeloApresentacaoListaDeAlarmes;
 
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados
     {
-    public partial class ApresentacaoListaDeAlarmes : global::Solribex.Apresentacao.Avalonia.Preview.UserControl
+    public partial class ApresentacaoListaDeAlarmes : UserControl
         <
-            ModeloControlador,
+            ModeloApresentacaoListaDeAlarmes,
             IdentidadeTipoControladorNavegacao,
             Void
         >

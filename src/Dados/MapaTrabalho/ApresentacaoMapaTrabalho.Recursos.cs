@@ -5,6 +5,7 @@ using Avalonia.Markup.Xaml;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using System;
+using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Converters;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados.MapaTrabalho;
@@ -13,7 +14,7 @@ using Solribex.Apresentacao.Avalonia.Converters;
 namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Dados.MapaTrabalho
 {
     public partial class ApresentacaoMapaTrabalho 
-            : Solribex.Apresentacao.Avalonia.Preview.UserControl
+            : UserControl
             <
                 ModeloApresentacaoMapaTrabalho,
                 IdentidadeTipoControladorNavegacao,

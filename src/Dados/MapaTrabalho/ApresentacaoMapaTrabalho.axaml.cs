@@ -1,8 +1,13 @@
 using System.Diagnostics.CodeAnalysis;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
+using Avalonia.Media;
+using Avalonia.Threading;
 using Solribex.Apresentacao.Avalonia.Inputs;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp;
+using Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.Models;
 using Solribex.Apresentacao.Avalonia.Preview;
 using Solribex.Maquina.Cadastro.ServicoAplicacao.DominioControlador.ModuloNavegacao.TiposControlador;
 using Solribex.Maquina.Controladores.AplicativoVeiculo.ModeloApresentacao.Dados.MapaTrabalho;
@@ -51,18 +56,18 @@ public partial class ApresentacaoMapaTrabalho : UserControl<ModeloApresentacaoMa
     {
         // The model may raise the event off the UI thread, and the popup and navigation need the
         // UI thread.
-        Avalonia.Threading.Dispatcher.UIThread.Invoke(async () =>
+        Dispatcher.UIThread.Invoke(async () =>
         {
-            await Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogHost.Show(
-                    Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.DialogType.Informacao, new Solribex.Apresentacao.Avalonia.PopUp.DialogHostComp.Models.PopupConfigParams
+            await DialogHost.Show(
+                    DialogType.Informacao, new PopupConfigParams
                     {
                         TitleText = e.Item1,
-                        ContentTextForeground = Avalonia.Media.Brushes.White,
-                        TitleTextForeground = Avalonia.Media.Brushes.White,
+                        ContentTextForeground = Brushes.White,
+                        TitleTextForeground = Brushes.White,
                         ContentText = e.Item2,
                         BorderWidth = 500,
                         BorderHeight = 300,
-                        BorderCornerRadius = new Avalonia.CornerRadius(15),
+                        BorderCornerRadius = new CornerRadius(15),
                         TitleTextFontSize = 32,
                         ContentTextFontSize = 32,
                         ButtonHeight = 55,
