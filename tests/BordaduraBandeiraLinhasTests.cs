@@ -9,7 +9,7 @@ public class BordaduraBandeiraLinhasTests
     [AvaloniaFact]
     public void BordaduraGravaSemAsPosicoesEmPausaEFinalizaComTresPontosDepoisDoSim()
     {
-        var guia = GuiaTests.Guia.Abrir("[[0, 0], [5, 0], [10, 0], [10, 10]]");
+        var guia = GuiaTests.Guia.Abrir("[[0, 0], [5, 0], [10, 0], [10, 10], [10, 20]]");
         guia.Apertar("BordaduraMenu");
         guia.Apertar("CriarBordadura");
         var buffer = guia.Dialogo("PopupBufferBordadura");
@@ -36,6 +36,20 @@ public class BordaduraBandeiraLinhasTests
         guia.Responder("PopupConfirmacao", "Sim");
         Assert.Empty(guia.Menu);
         Assert.Contains("Bordadura, buffer 5 m: 3 pontos, Orange, visível", guia.Mapa);
+
+        // Hide and show during a second recording only hide and show the boundary.
+        guia.Janela.Clicar(guia.Tela.Botao("Menu"));
+        guia.Apertar("VoltarMenuPrincipal");
+        guia.Apertar("BordaduraMenu");
+        guia.Apertar("CriarBordadura");
+        guia.Janela.Clicar(buffer.Botao("Iniciar"));
+        guia.Apertar("OcultarBordadura");
+        Assert.Contains(": 3 pontos, Orange, oculta", guia.Mapa);
+        guia.Apertar("MostrarBordadura");
+        Assert.False(buffer.IsVisible);
+        guia.Andar(1);
+        Assert.Contains("Bordadura em gravação: 2 pontos", guia.Mapa);
+        Assert.Contains(": 3 pontos, Orange, visível", guia.Mapa);
     }
 
     [AvaloniaFact]

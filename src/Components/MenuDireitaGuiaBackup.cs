@@ -604,7 +604,6 @@ namespace Solribex.Maquina.Controladores.AplicativoVeiculo.Apresentacao.Componen
             await ModeloControladorVeiculo.MostrarBordadura().WithSync();
 
             BotoesShownMenuDireita[index] = botoesMenuDireita[menuDireitoIndexDictionary["OcultarBordadura"]];
-            popupBufferBordadura?.OpenDialogCommand.Execute(null);
         }
 
         private async Task FuncaoOcultarBordadura()
